@@ -68,11 +68,11 @@ namespace EIDConsoleAppv2
 
                     if (cardPublicData.CardHolderPhoto != null)
                     {
-                        
+                        model.Photo = Convert.ToBase64String(cardPublicData.CardHolderPhoto);
                     }
                     if (cardPublicData.HolderSignatureImage != null)
                     {
-
+                        model.Signature = Convert.ToBase64String(cardPublicData.HolderSignatureImage);
                     }
                     model.Developed_by = "Sample Developer https://www.developer.example dev@developer.example 0500000000";
                     model.HasData = true;
