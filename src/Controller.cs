@@ -119,14 +119,12 @@ namespace EIDConsoleAppv2
         }
         public static string GenerateRequestId()
         {
-            string requestId = null;
             byte[] randomBytes = new byte[40];
             using (RandomNumberGenerator r = RandomNumberGenerator.Create())
             {
                 r.GetBytes(randomBytes);
             }
-            requestId = Convert.ToBase64String(randomBytes);
-            return requestId;
+            return Convert.ToBase64String(randomBytes);
         }
         public static string RemoveComma(string value)
         {
